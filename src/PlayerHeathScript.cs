@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerHeathScript : MonoBehaviour {
+	
+	public float health = 100f;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ScoreManager : MonoBehaviour {
+	
+	public int Score;
+}
