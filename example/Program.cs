@@ -1,4 +1,4 @@
-// Plays Unity's part for one level: sets its scene up, runs the frames and turns typed commands into button clicks.
+// Plays Unity's part: sets a level's scene up, runs its frames, turns typed commands into button clicks.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -9,7 +9,7 @@ public class Program {
 	public static UIScript Setup(int level)
 	{
 		Application.LoadLevel(level);
-		GameObject player = new GameObject("Player");
+		GameObject player = new("Player");
 		player.AddComponent<PlayerHeathScript>();
 		player.AddComponent<FPSInputController>();
 		player.AddComponent<CharacterMotor>();
@@ -20,19 +20,19 @@ public class Program {
 			new GameObject("Enemy");
 
 		UIScript ui = new GameObject().AddComponent<UIScript>();
-		ui.timeText = new Text();
-		ui.ScoreText = new Text();
-		ui.mainTimeText = new Text();
-		ui.timeText2 = new Text();
-		ui.objective = new GameObject();
-		ui.dia_pause = new GameObject();
-		ui.dia_success = new GameObject();
-		ui.dia_failed = new GameObject();
-		ui.loading = new GameObject();
-		ui.timebar = new GameObject();
-		ui.btn_pause = new GameObject();
-		ui.hideAll = new GameObject[] { ui.timebar, ui.btn_pause };
-		foreach (GameObject hidden in new GameObject[] { ui.dia_pause, ui.dia_success, ui.dia_failed, ui.loading, ui.timebar, ui.btn_pause })
+		ui.timeText = new();
+		ui.ScoreText = new();
+		ui.mainTimeText = new();
+		ui.timeText2 = new();
+		ui.objective = new();
+		ui.dia_pause = new();
+		ui.dia_success = new();
+		ui.dia_failed = new();
+		ui.loading = new();
+		ui.timebar = new();
+		ui.btn_pause = new();
+		ui.hideAll = new[] { ui.timebar, ui.btn_pause };
+		foreach (GameObject hidden in new[] { ui.dia_pause, ui.dia_success, ui.dia_failed, ui.loading, ui.timebar, ui.btn_pause })
 			hidden.SetActive(false);
 		Time.RunFrame(0f);
 		return ui;
@@ -44,9 +44,7 @@ public class Program {
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
-			string[] words = line.Split(' ');
-			float n = 0f;
-			bool number = words.Length == 2 && float.TryParse(words[1], out n);
+			float n;
 			if (line == "ok") ui.BtnOk();
 			else if (line == "pause") ui.Btn_Paused();
 			else if (line == "resume") ui.Btn_Resume();
@@ -54,12 +52,12 @@ public class Program {
 			else if (line == "next") ui.Btn_Next();
 			else if (line == "menu") ui.Btn_MainMenu();
 			else if (line == "levels") ui.BtnLevels();
-			else if (words[0] == "wait" && number)
+			else if (line.StartsWith("wait ") && float.TryParse(line[5..], out n))
 				for (int i = 0; i < Math.Round(n * 10f); i++)
 					Time.RunFrame(0.1f);
-			else if (words[0] == "hit" && number)
+			else if (line.StartsWith("hit ") && float.TryParse(line[4..], out n))
 				GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerHeathScript>().health -= n;
-			else if (words[0] == "kill" && number)
+			else if (line.StartsWith("kill ") && float.TryParse(line[5..], out n))
 			{
 				GameObject.FindGameObjectWithTag("Enemy")?.SetActive(false);
 				GameObject.FindGameObjectWithTag("GameManager").GetComponent<ScoreManager>().Score += (int)n;
@@ -70,7 +68,7 @@ public class Program {
 				continue;
 			}
 
-			// Only the buttons that load a scene show loading.
+			// Only the scene buttons show loading.
 			if (ui.loading.activeSelf)
 			{
 				Console.WriteLine("scene " + Application.loadedLevel + " loaded");
@@ -78,9 +76,8 @@ public class Program {
 				ui = Setup(Application.loadedLevel);
 			}
 			Time.RunFrame(0f);
-			string[] names = { "objective", "hud", "pause", "success", "failed", "loading" };
-			GameObject[] shown = { ui.objective, ui.timebar, ui.dia_pause, ui.dia_success, ui.dia_failed, ui.loading };
-			Console.WriteLine($"time={ui.timeText.text} score={ui.ScoreText.text} health={ui.slider.value} shown={string.Join(",", names.Where((name, i) => shown[i].activeSelf))}"
+			GameObject[] panels = { ui.objective, ui.timebar, ui.dia_pause, ui.dia_success, ui.dia_failed, ui.loading };
+			Console.WriteLine($"time={ui.timeText.text} score={ui.ScoreText.text} health={ui.slider.value} shown={string.Join(",", "objective hud pause success failed loading".Split(' ').Where((name, i) => panels[i].activeSelf))}"
 				+ $" input={GameObject.FindGameObjectWithTag("Player").GetComponent<FPSInputController>().enabled} timeScale={Time.timeScale} scene={Application.loadedLevel}"
 				+ $" unlockedLevels={PlayerPrefs.GetInt("unlockedLevels")} totalScore={PlayerPrefs.GetInt("totalScore")}");
 		}

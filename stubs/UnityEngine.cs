@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: what src/ calls, and what a host needs to set a scene up and run its frames.
+// Stand-in for the Unity engine: what src/ calls, and what a host needs to set a scene up and run it.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -11,7 +11,7 @@ namespace UnityEngine
 		internal List<MonoBehaviour> components = new();
 		private string tag;
 
-		public bool activeSelf { get; private set; } = true;
+		public bool activeSelf = true;
 
 		public GameObject(string tag = "Untagged"){ this.tag = tag; scene.Add(this); }
 		public void SetActive(bool value){ activeSelf = value; }
@@ -23,29 +23,22 @@ namespace UnityEngine
 			component.Call("Awake");
 			return component;
 		}
-		public T GetComponent<T>(){ return components.OfType<T>().FirstOrDefault(); }
+		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-		public static GameObject FindGameObjectWithTag(string tag){ return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject[] FindGameObjectsWithTag(string tag){ return scene.Where(g => g.activeSelf && g.tag == tag).ToArray(); }
+		public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
+		public static GameObject[] FindGameObjectsWithTag(string tag) => scene.Where(g => g.activeSelf && g.tag == tag).ToArray();
 	}
 
-	public class Behaviour {
+	public class MonoBehaviour {
 
 		public bool enabled = true;
-	}
-
-	public class MonoBehaviour : Behaviour {
-
 		internal static List<(MonoBehaviour behaviour, string method, float time)> invokes = new();
 		internal bool started;
 
 		public void Invoke(string methodName, float time){ invokes.Add((this, methodName, Time.time + time)); }
 
 		// Unity calls its messages by name, private or public.
-		internal void Call(string method)
-		{
-			GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
-		}
+		internal void Call(string method){ GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null); }
 	}
 
 	public static class Time {
@@ -54,20 +47,17 @@ namespace UnityEngine
 		public static float deltaTime;
 		internal static float time;
 
-		// One frame of the player loop.
 		public static void RunFrame(float length)
 		{
 			deltaTime = length * timeScale;
 			time += deltaTime;
 			foreach (GameObject g in GameObject.scene.ToArray())
-			{
 				foreach (MonoBehaviour b in g.components)
 				{
 					if (!g.activeSelf || !b.enabled) continue;
 					if (!b.started) { b.started = true; b.Call("Start"); }
 					b.Call("Update");
 				}
-			}
 			foreach (var due in MonoBehaviour.invokes.FindAll(i => i.time <= time))
 			{
 				MonoBehaviour.invokes.Remove(due);
@@ -80,13 +70,13 @@ namespace UnityEngine
 
 		private static Dictionary<string, int> values = new();
 
-		public static int GetInt(string key){ return values.GetValueOrDefault(key); }
+		public static int GetInt(string key) => values.GetValueOrDefault(key);
 		public static void SetInt(string key, int value){ values[key] = value; }
 	}
 
 	public static class Application {
 
-		public static int loadedLevel { get; private set; }
+		public static int loadedLevel;
 
 		public static void LoadLevel(int index)
 		{
@@ -99,13 +89,6 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-	public class Text : MonoBehaviour {
-
-		public string text;
-	}
-
-	public class Slider : MonoBehaviour {
-
-		public float value;
-	}
+	public class Text : MonoBehaviour { public string text; }
+	public class Slider : MonoBehaviour { public float value; }
 }
