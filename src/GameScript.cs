@@ -106,7 +106,7 @@ public class UIScript : MonoBehaviour {
 		mainTimeText.text = gameTime.ToString();
 		timeText.text = gameTime.ToString();
 				
-		ScoreText.text = score + GameObject.FindGameObjectWithTag("GameManager").GetComponent<ScoreManager>().Score.ToString();
+		ScoreText.text = (score + GameObject.FindGameObjectWithTag("GameManager").GetComponent<ScoreManager>().Score).ToString();
 		
 		timeText2.text = gameTime.ToString();
 		

@@ -28,7 +28,7 @@ public class LevelTests {
 		Time.RunFrame(0f);
 		Assert.Equal("191919", ui.timeText.text + ui.mainTimeText.text + ui.timeText2.text);
 		Assert.Equal(42f, ui.slider.value);
-		Assert.EndsWith("15", ui.ScoreText.text);
+		Assert.Equal("15", ui.ScoreText.text);
 	}
 
 	[Fact]
