@@ -152,8 +152,8 @@ public class UIScript : MonoBehaviour {
 			
 			
 			
-			// With timeScale at 0, Time.deltaTime is 0, so the countdown stops. Btn_Restart,
-			// Btn_Resume and Btn_Next set it back to 1.
+			// With timeScale at 0, Time.deltaTime is 0, so the countdown stops. Btn_Resume
+			// and the scene buttons set it back to 1.
 			Time.timeScale = 0f;
 			
 			dia_success.SetActive(true);
@@ -216,6 +216,7 @@ public void Dia_Failed(){
 	public void Btn_MainMenu()
 	{
 		loading.SetActive(true);
+		Time.timeScale = 1f;
 		Application.LoadLevel(1);
 	}
 	public void Btn_Paused()
@@ -284,6 +285,7 @@ public void Dia_Failed(){
 	public void BtnLevels()
 	{
 		loading.SetActive(true);
+		Time.timeScale = 1f;
 		Application.LoadLevel(2);
 	}
 

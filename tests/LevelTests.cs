@@ -114,17 +114,17 @@ public class LevelTests {
 	}
 
 	[Theory]
-	[InlineData("Btn_Restart", 4, true)]
-	[InlineData("Btn_Next", 5, true)]
-	[InlineData("Btn_MainMenu", 1, false)]
-	[InlineData("BtnLevels", 2, false)]
-	public void SceneButtonsShowLoadingAndLoadTheirScene(string button, int scene, bool timeRuns)
+	[InlineData("Btn_Restart", 4)]
+	[InlineData("Btn_Next", 5)]
+	[InlineData("Btn_MainMenu", 1)]
+	[InlineData("BtnLevels", 2)]
+	public void SceneButtonsShowLoadingAndLoadTheirScene(string button, int scene)
 	{
 		UIScript ui = Program.Setup(4);
 		Time.timeScale = 0f;
 		typeof(UIScript).GetMethod(button).Invoke(ui, null);
 		Assert.True(ui.loading.activeSelf);
 		Assert.Equal(scene, Application.loadedLevel);
-		if (timeRuns) Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(1f, Time.timeScale);
 	}
 }
