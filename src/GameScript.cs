@@ -77,7 +77,7 @@ public class UIScript : MonoBehaviour {
 		
 	    isGamePuased = false;
 		isGameOver = false;
-		isGameStart = true;
+		isGameStart = false;
 		
 		objective.SetActive(true);
 		

@@ -21,6 +21,7 @@ public class LevelTests {
 	{
 		Time.timeScale = 1f;
 		UIScript ui = Program.Setup(3);
+		ui.BtnOk();
 		GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerHeathScript>().health = 42f;
 		GameObject.FindGameObjectWithTag("GameManager").GetComponent<ScoreManager>().Score = 15;
 		Time.RunFrame(0.3f);
@@ -35,6 +36,7 @@ public class LevelTests {
 	public void CountdownStandsStillWhenPausedAndFailsOnlyBelowZero()
 	{
 		UIScript ui = Program.Setup(3);
+		ui.BtnOk();
 		ui.Btn_Paused();
 		Time.RunFrame(30f);
 		Assert.Equal(20f, ui.gametime);
@@ -79,6 +81,7 @@ public class LevelTests {
 		{
 			Time.timeScale = 1f;
 			UIScript ui = Program.Setup(level);
+			ui.BtnOk();
 			GameObject.FindGameObjectWithTag("GameManager").GetComponent<ScoreManager>().Score = 10;
 			foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
 				enemy.SetActive(false);
