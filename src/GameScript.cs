@@ -53,7 +53,7 @@ public class UIScript : MonoBehaviour {
 	
 	public static bool isGameStart;
 	public static bool isGameOver;
-	public static bool isGamePuased;
+	public static bool isGamePaused;
 	
 	private bool isAdCalledPaused;
 	public bool checktotalscore;
@@ -75,7 +75,7 @@ public class UIScript : MonoBehaviour {
 		sliderobj = GameObject.FindGameObjectWithTag("Slider");
 		slider = GameObject.FindGameObjectWithTag("Slider").GetComponent<Slider>();
 		
-	    isGamePuased = false;
+	    isGamePaused = false;
 		isGameOver = false;
 		isGameStart = false;
 		
@@ -116,7 +116,7 @@ public class UIScript : MonoBehaviour {
 		gameTime = (int)gametime;
 		
 		// The countdown runs only while the game is started, not paused and not over.
-		if(!isGamePuased && !isGameOver && isGameStart)
+		if(!isGamePaused && !isGameOver && isGameStart)
 		{
 		if(gametime >= 0)
 		{
@@ -138,7 +138,7 @@ public class UIScript : MonoBehaviour {
 	public void Dia_Success()
 	{
 		// All three flags must allow play, so a win cannot replace a loss or a pause.
-		if(!isGamePuased && !isGameOver && isGameStart)
+		if(!isGamePaused && !isGameOver && isGameStart)
 		{
 			 AdsTest._ShowAdmobIntertitial();
 		
@@ -178,7 +178,7 @@ public class UIScript : MonoBehaviour {
 	}
 
 public void Dia_Failed(){
-		if(!isGamePuased && !isGameOver && isGameStart)
+		if(!isGamePaused && !isGameOver && isGameStart)
 		{
 			AdsTest._ShowAdmobIntertitial();
 			Time.timeScale = 0f;
@@ -200,9 +200,9 @@ public void Dia_Failed(){
 	
 	public void Dia_Paused()
 	{
-		if(!isGamePuased && !isGameOver && isGameStart)
+		if(!isGamePaused && !isGameOver && isGameStart)
 		{
-			isGamePuased = true;
+			isGamePaused = true;
 			
 			Time.timeScale = 0f;
 			
@@ -245,7 +245,7 @@ public void Dia_Failed(){
 	
 	public void Btn_Resume()
 	{
-		isGamePuased = false;
+		isGamePaused = false;
 		
 		Time.timeScale = 1f;
 		
