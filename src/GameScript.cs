@@ -267,11 +267,11 @@ public void Dia_Failed(){
 	/// <summary>
 	/// Every hideAll entry gets the same active state, so the array must hold no null entries.
 	/// </summary>
-	private void DeactiveActiveAll(bool a)
+	private void DeactiveActiveAll(bool active)
 	{
 		foreach (GameObject m_gObj in hideAll)
 		{
-			m_gObj.SetActive(a);
+			m_gObj.SetActive(active);
 		}
 	}
 	public void BtnOk()
